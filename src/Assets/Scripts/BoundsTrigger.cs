@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class BoundsTrigger : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	void OnTriggerEnter (Collider other) {
+		if(other.name.StartsWith("inRaceCar")) 
+        {
+        	GameObject car = other.gameObject;
+        	Steer steer2 = car.GetComponent<Steer>();
+				if(steer2 != null)
+				{
+        		car.transform.rotation = Quaternion.identity;
+				Vector2 curWaypiontVect = steer2.getCurentWaypiontVect();
+				
+				Vector2 prevWaypiontVect = steer2.getPrevWaypointVect();
+				
+				car.transform.Translate(Vector3.up * 10);
+				Vector3 waypoint1 = new Vector3(prevWaypiontVect.x, 10, prevWaypiontVect.y);
+				RaycastHit hit;
+				hit = new RaycastHit();
+				Physics.Raycast(waypoint1, Vector3.down, out hit, 100);
+				
+				waypoint1 = new Vector3(prevWaypiontVect.x, hit.point.y - 0.8f, prevWaypiontVect.y);
+				Vector3 waypoint2 = new Vector3(curWaypiontVect.x, 10, curWaypiontVect.y);
+				
+				car.transform.position = waypoint1;
+				car.transform.LookAt(waypoint2);
+				car.rigidbody.velocity = new Vector3(0,0,0);
+				car.rigidbody.angularVelocity = new Vector3(0,0,0);
+				}
+        }
+	}
+}
