@@ -41,6 +41,7 @@ public class GeneralManager : MonoBehaviour {
 	public void startLeagueRace() 
 	{
         showLeagueOver = false;
+        raceStarted = false;
         leagueData.resetRaceResults();
         string raceName = leagueData.getNextRaceName();
 

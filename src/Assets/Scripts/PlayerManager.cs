@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PlayerManager : MonoBehaviour {
+
+	public string playerName;
+}
