@@ -72,6 +72,8 @@ public class StartAndMenuTests : GameTest
 		WinRace();
 		Assert.Equal("VelnefenTest2", Application.loadedLevelName);
 		Assert.True(Shown("Quick race"));
+		Assert.All(Get<ArcadeData>().levels, level => Assert.Equal(0, level.points));
+		Assert.Equal(1000, PlayerPrefs.GetInt("PlayerCash"));
 
 		Click("Career");
 		Click("Race");

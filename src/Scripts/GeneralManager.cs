@@ -173,7 +173,7 @@ public class GeneralManager : MonoBehaviour {
     public void promoteDegradate(string playerName) 
 	{
         playerManager.playerName = PlayerPrefs.GetString("HumanPlayerName");
-        int playerPos = leagueData.getPlayerPos(playerName);
+        int playerPos = leagueData.getPlayerPos(playerManager.playerName);
         showLeagueOver = true;
         leaugePos = playerPos;
         
