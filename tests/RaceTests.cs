@@ -100,6 +100,7 @@ public class RaceTests : GameTest
 		Player.Touch(90, 88, 0, 0.04f);
 		Assert.Equal(0, Time.timeScale);
 		Assert.True(Shown("resume_0"));
+		Assert.False(Shown("0 km/h"));
 		Assert.False(engine.isPlaying);
 
 		Click("music");
@@ -116,6 +117,7 @@ public class RaceTests : GameTest
 		Assert.Equal(1, Time.timeScale);
 		Assert.True(engine.isPlaying);
 		Assert.False(Shown("resume_0"));
+		Assert.True(Shown("0 km/h"));
 
 		Player.Touch(90, 88, 0, 0.04f);
 		Click("exitrace_0");

@@ -22,6 +22,7 @@ namespace UnityEngine
 		public static void Start(string firstLevel, string prefsFile = null, int width = 800, int height = 480)
 		{
 			objects = new List<GameObject>();
+			destroyQueue.Clear();
 			log.Clear();
 			Screen.width = width;
 			Screen.height = height;
