@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -18,7 +17,6 @@ public abstract class GameTest : IDisposable
 	protected static bool Shown(string text) { return GUI.shown.Any(c => c.text == text); }
 	protected static void Click(string text, int nth = 0) { Player.Click(GUI.shown.Where(c => c.clickable && c.text == text).ElementAt(nth)); }
 	protected static GameObject PlayerCar { get { return GameObject.Find("CarManagerName").GetComponent<CarManager>().currentCar; } }
-	protected static T Field<T>(object o, string name) { return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o); }
 
 	// Arcade from the main menu, with the player's name on the first visit: 900 $ and league 1.
 	protected static void EnterArcade(string name = "Ann")
