@@ -107,17 +107,25 @@ public class RaceTests : GameTest
 		Assert.Equal(0, PlayerPrefs.GetInt("musicOn"));
 		Assert.True(Menu.audio.mute);
 		Assert.True(Shown("selectOff"));
+		AudioSource[] carSounds = Get<LeagueData>().standings.Take(4).Select(p => GameObject.Find("inRaceCar" + p.name).GetComponent<AddTorqueCS>())
+			.SelectMany(t => new[] { t.audio, t.frontLeftWheel.audio, t.frontRightWheel.audio, t.rearLeftWheel.audio, t.rearRightWheel.audio }).ToArray();
 		Click("soundfx");
 		Assert.Equal(0, PlayerPrefs.GetInt("soundOn"));
 		Assert.True(GameObject.Find("Finish").audio.mute);
+		Assert.All(carSounds, sound => Assert.True(sound.mute));
 		Click("music");
 		Assert.False(Menu.audio.mute);
+		Click("soundfx");
+		Assert.All(carSounds, sound => Assert.False(sound.mute));
 
 		Click("resume_0");
 		Assert.Equal(1, Time.timeScale);
 		Assert.True(engine.isPlaying);
 		Assert.False(Shown("resume_0"));
 		Assert.True(Shown("0 km/h"));
+		PlayerCar.transform.position = new Vector3(0, 5, 200);
+		Player.Touch(10, 50, 0, 0.04f);
+		Assert.NotEqual(200, PlayerCar.transform.position.z);
 
 		Player.Touch(90, 88, 0, 0.04f);
 		Click("exitrace_0");

@@ -39,6 +39,8 @@ public static class Levels
 			Trigger("Checkpoint" + i, centre + Round(90 + 90 * i, radius)).AddComponent<checkpoint>();
 		Trigger("Finish", new Vector3(101.5f, 0, 8)).AddComponent<InRaceManager>();
 		Trigger("Bounds", new Vector3(41.5f, -20, 0)).AddComponent<BoundsTrigger>();
+		GameObject ramp = new GameObject("Ramp");
+		ramp.AddComponent<dynamicRamp>().rampGameObject = ramp;
 		LightsOff lights = new GameObject("Lights").AddComponent<LightsOff>();
 		lights.light1 = new GameObject("Light1");
 		lights.light2 = new GameObject("Light2");
@@ -123,6 +125,7 @@ public static class Levels
 			suspension.wheelCollider = wheels[i];
 			suspension.wheelHolder = holder;
 			suspension.wheelModel = models[i];
+			wheel.AddComponent<AudioSource>();
 			wheel.AddComponent<WheelSlip>().wheelCollider = wheels[i];
 		}
 		textures.wheelObject1 = models[0];

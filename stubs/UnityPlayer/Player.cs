@@ -33,7 +33,7 @@ public static class Player
 		{
 			if (line.Trim().Length == 0) continue;
 			try { Command(line.Trim()); }
-			catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException) { Console.WriteLine("? " + line); continue; }
+			catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException || e is NullReferenceException) { Console.WriteLine("? " + line); continue; }
 			Print();
 		}
 		PlayerLoop.Quit();

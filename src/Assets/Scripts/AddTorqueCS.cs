@@ -99,4 +99,12 @@ public class AddTorqueCS : MonoBehaviour {
 	public void resume() {
 		audio.Play();
 	}
+
+	private void mute() {
+		audio.mute = true;
+	}
+
+	private void unMute() {
+		audio.mute = false;
+	}
 }

@@ -437,9 +437,9 @@ public class InRaceManager : MonoBehaviour {
 
 					// If it wasn't mute until now - then we mute it.
 					for (int i=0;i<4;i++) {
-						car = GameObject.Find("inRaceCar"+leaugeData.standings[i].name);
-						if (car != null) {
-							car.BroadcastMessage("mute");
+						GameObject raceCar = GameObject.Find("inRaceCar"+leaugeData.standings[i].name);
+						if (raceCar != null) {
+							raceCar.BroadcastMessage("mute");
 						}
 					}
 				} else {  // In this case it was turned off and now we turn it on.
@@ -448,9 +448,9 @@ public class InRaceManager : MonoBehaviour {
 
 					// If it wasn't mute until now - then we unmute it.
 					for (int i=0;i<4;i++) {
-						car = GameObject.Find("inRaceCar"+leaugeData.standings[i].name);
-						if (car != null) {
-							car.BroadcastMessage("unMute");
+						GameObject raceCar = GameObject.Find("inRaceCar"+leaugeData.standings[i].name);
+						if (raceCar != null) {
+							raceCar.BroadcastMessage("unMute");
 						}
 					}
 
