@@ -15,7 +15,7 @@ public class ArcadeTests : GameTest
 		Player.Start(prefs);
 		EnterArcade();
 		Click("RaceWinter20");
-		Click("Buy /n/n 1500 $");
+		Click("Buy \n\n 1500 $");
 		Click("upgrade_0");
 		Click("eng1");
 		Assert.True(Get<ArcadeData>().playerHasCar(0));
@@ -86,7 +86,7 @@ public class ArcadeTests : GameTest
 		{
 			EnterArcade();
 			Click(level);
-			if (Shown("Buy /n/n 1500 $")) Click("Buy /n/n 1500 $");
+			if (Shown("Buy \n\n 1500 $")) Click("Buy \n\n 1500 $");
 			Click("race_0");
 			WinRace();
 		}
@@ -160,9 +160,14 @@ public class ArcadeTests : GameTest
 		Click("buy_0");
 		Assert.False(data.playerHasCar(2));
 		Assert.Equal(4000, Cash);
-		Click("Buy /n/n 1500 $");
+		Click("Buy \n\n 1500 $");
 		Assert.True(data.playerHasCar(0));
 		Assert.Equal(2, GUI.shown.Count(c => c.text == "race_0"));
+
+		data.levels[0].type = 1;
+		PlayerLoop.Frame();
+		Click("Buy \n\n 1500 $");
+		Assert.True(data.playerHasCar(3));
 	}
 
 	[Fact]
@@ -170,7 +175,7 @@ public class ArcadeTests : GameTest
 	{
 		EnterArcade();
 		Click("RaceWinter20");
-		Click("Buy /n/n 1500 $");
+		Click("Buy \n\n 1500 $");
 		Click("upgrade_0");
 		ArcadeData data = Get<ArcadeData>();
 		Assert.Equal(6, GUI.shown.Count(c => c.text == "cu_locked"));
@@ -200,7 +205,7 @@ public class ArcadeTests : GameTest
 	{
 		EnterArcade();
 		Click("RaceWinter3rev0");
-		Click("Buy /n/n 1500 $");
+		Click("Buy \n\n 1500 $");
 		Click("upgrade_0");
 		Click("eng1");
 		Click("back_0");

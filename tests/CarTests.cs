@@ -54,7 +54,7 @@ public class CarTests : GameTest
 	{
 		EnterArcade();
 		Click("RaceWinter3rev0");
-		Click("Buy /n/n 1500 $");
+		Click("Buy \n\n 1500 $");
 		Click("race_0");
 		PlayerLoop.Run(1);
 		Assert.All(Opponents(), o => Assert.Equal(0, o.rearLeftWheel.motorTorque));

@@ -36,7 +36,7 @@ public abstract class GameTest : IDisposable
 	{
 		EnterArcade();
 		Click("RaceWinter20");
-		if (Shown("Buy /n/n 1500 $")) Click("Buy /n/n 1500 $");
+		if (Shown("Buy \n\n 1500 $")) Click("Buy \n\n 1500 $");
 		Click("race_0");
 	}
 

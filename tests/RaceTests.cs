@@ -158,6 +158,14 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
+	public void ResultsWithoutATimeSortBehindTheFinishers()
+	{
+		RaceResults[] results = { new RaceResults("Ann", -1), new RaceResults("Bob", 50), new RaceResults("Tomy", -1), new RaceResults("Kate", 40) };
+		System.Array.Sort(results, new RaceResultsComparer());
+		Assert.Equal(new[] { "Kate", "Bob" }, results.Take(2).Select(r => r.name));
+	}
+
+	[Fact]
 	public void ASecondPlacePaysLessAndARaceWonAgainPaysOnlyTheImprovement()
 	{
 		StartArcadeRace();

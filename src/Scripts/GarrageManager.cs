@@ -327,7 +327,7 @@ public class GarrageManager : MonoBehaviour {
 			if(alreadyBoughtElement==0)
 			{
 				int cash = PlayerPrefs.GetInt("PlayerCash");
-				if(cash>brakesPrice[elementIndex])
+				if(cash>=brakesPrice[elementIndex])
 				{
 					PlayerPrefs.SetInt("PlayerBrakes"+elementIndex,1);
 					cash=cash-brakesPrice[elementIndex];
@@ -344,7 +344,7 @@ public class GarrageManager : MonoBehaviour {
 			if(alreadyBoughtElement==0)
 			{
 				int cash = PlayerPrefs.GetInt("PlayerCash");
-				if(cash>enginePrice[elementIndex])
+				if(cash>=enginePrice[elementIndex])
 				{
 					PlayerPrefs.SetInt("PlayerEngine"+elementIndex,1);
 					cash=cash-enginePrice[elementIndex];
@@ -361,7 +361,7 @@ public class GarrageManager : MonoBehaviour {
 			if(alreadyBoughtElement==0)
 			{
 				int cash = PlayerPrefs.GetInt("PlayerCash");
-				if(cash>wheelsPrice[elementIndex])
+				if(cash>=wheelsPrice[elementIndex])
 				{
 					PlayerPrefs.SetInt("PlayerWheels"+elementIndex,1);
 					cash=cash-wheelsPrice[elementIndex];
@@ -380,7 +380,7 @@ public class GarrageManager : MonoBehaviour {
 			if(alreadyBoughtElement==0)
 			{
 				int cash = PlayerPrefs.GetInt("PlayerCash");
-				if(cash>suspensionPrice[elementIndex])
+				if(cash>=suspensionPrice[elementIndex])
 				{
 					PlayerPrefs.SetInt("PlayerSuspension"+elementIndex,1);
 					cash=cash-suspensionPrice[elementIndex];
@@ -398,7 +398,7 @@ public class GarrageManager : MonoBehaviour {
 			if(alreadyBoughtElement==0)
 			{
 				int cash = PlayerPrefs.GetInt("PlayerCash");
-				if(cash>hoodPrice[elementIndex])
+				if(cash>=hoodPrice[elementIndex])
 				{
 					PlayerPrefs.SetInt("PlayerHood"+elementIndex,1);
 					cash=cash-hoodPrice[elementIndex];

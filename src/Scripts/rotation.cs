@@ -24,7 +24,7 @@ public class WheelSuspension : MonoBehaviour
 	}
 	
 	void SteerRotation() {
-        wheelHolder.transform.localEulerAngles = wheelHolder.transform.localEulerAngles.z * Vector3.right + wheelHolder.transform.localEulerAngles.x * Vector3.forward + Vector3.up * (wheelCollider.steerAngle);
+        wheelHolder.transform.localEulerAngles = wheelHolder.transform.localEulerAngles.x * Vector3.right + wheelHolder.transform.localEulerAngles.z * Vector3.forward + Vector3.up * (wheelCollider.steerAngle);
 	}
 	
 	// rotate wheel according to RPM wheel collider

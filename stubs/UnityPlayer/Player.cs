@@ -134,7 +134,7 @@ public static class Player
 		Console.WriteLine("== " + Application.loadedLevelName + " at " + Time.timeSinceLevelLoad.ToString("0.00") + " s (positions in % of the screen from the top left)");
 		int n = 0;
 		foreach (GUIControl c in GUI.shown.Where(c => c.clickable))
-			Console.WriteLine("  " + ++n + ". " + c.text + " " + Where(c.rect));
+			Console.WriteLine("  " + ++n + ". " + c.text.Replace('\n', ' ') + " " + Where(c.rect));
 		foreach (GUIControl c in GUI.shown.Where(c => !c.clickable))
 			Console.WriteLine("  " + c.kind + ": " + c.text + " " + Where(c.rect));
 		foreach (string line in PlayerLoop.log.Skip(logPrinted))

@@ -732,7 +732,7 @@ public class InRaceManager : MonoBehaviour {
 				
 				RaycastHit hit;
 				hit = new RaycastHit();
-				mask = LayerMask.NameToLayer("Car");
+				mask = 1 << LayerMask.NameToLayer("Car");
 				Physics.Raycast(tempV,Vector3.up,out hit,100,mask);
 				
 				Vector3 currentPosition = new Vector3(prevWaypointVect.x,  hit.point.y+2.6f , prevWaypointVect.y);
@@ -971,7 +971,7 @@ public class InRaceManager : MonoBehaviour {
 				} else {
 					// Add times which are slower then raceTimeDelta - they will finish alone on the meadow a little bit later.
 					GameObject car = GameObject.Find("inRaceCar"+data.standings[i].name);
-					genManager.onCarFinished(data.standings[i].name, (raceTimeDelta + 4f*(Mathf.Abs(UnityEngine.Random.Range(0.3f, transform.position.z/10)))));
+					genManager.onCarFinished(data.standings[i].name, (raceTimeDelta + 4f*(Mathf.Abs(UnityEngine.Random.Range(0.3f, (car.transform.position - transform.position).magnitude/10)))));
 					finishedCarsArray.Add ("inRaceCar"+data.standings[i].name);
 				}
 			}

@@ -63,11 +63,11 @@ public class RaceResultsComparer : System.Collections.IComparer      // Sort by 
         RaceResults raceResult1 = (RaceResults)x;
         RaceResults raceResult2 = (RaceResults)y;
 
-        if (raceResult1.time < raceResult2.time || raceResult2.time == -1.0f)
+        if (raceResult1.time != -1.0f && (raceResult1.time < raceResult2.time || raceResult2.time == -1.0f))
         {
             return -1;
         }
-        else if (raceResult1.time > raceResult2.time || raceResult1.time == -1.0f)
+        else if (raceResult2.time != -1.0f && (raceResult1.time > raceResult2.time || raceResult1.time == -1.0f))
         {
             return +1;
         }

@@ -320,9 +320,9 @@ public class CarSelectionMenu : MonoBehaviour
 		//else add buy button
 		else
 		{
-			if( GUI.Button(buttonBuyUpgradeRect1, "Buy /n/n 1500 $", myTextStyle) )
+			if( GUI.Button(buttonBuyUpgradeRect1, "Buy \n\n 1500 $", myTextStyle) )
 			{
-				arcadeData.carBought(0);
+				arcadeData.carBought(0+addFor3rdClass);
 			}
 		}
 		
@@ -455,7 +455,7 @@ public class CarSelectionMenu : MonoBehaviour
 		GUI.DrawTexture(massRect, massTexture, ScaleMode.StretchToFill, true, 10);
 		
 		//draw car
-		if(carId < 3)
+		if(carId < 6)
         	GUI.DrawTexture(upgradingCarRect, buttonsTextures[carId], ScaleMode.StretchToFill, true, 10);
 		
 		//engine1
