@@ -22,15 +22,15 @@ public class CarTests : GameTest
 		PlayerLoop.Run(1);
 		Steer steer = PlayerCar.GetComponent<Steer>();
 		Assert.True(steer.isPlayerCar);
-		Assert.Equal(Waypoint(0), steer.getCurentWaypiontVect());
+		Assert.Equal(Waypoint(0), steer.getCurrentWaypointVect());
 		Assert.Equal(Waypoint(7), steer.getPrevWaypointVect());
 		Player.Enter("Waypoint3");
-		Assert.Equal(Waypoint(0), steer.getCurentWaypiontVect());
+		Assert.Equal(Waypoint(0), steer.getCurrentWaypointVect());
 		for (int i = 0; i < 8; i++) Player.Enter("Waypoint" + i);
-		Assert.Equal(Waypoint(0), steer.getCurentWaypiontVect());
+		Assert.Equal(Waypoint(0), steer.getCurrentWaypointVect());
 		Assert.Equal(Waypoint(7), steer.getPrevWaypointVect());
 		Player.Enter("Waypoint0");
-		Assert.Equal(Waypoint(1), steer.getCurentWaypiontVect());
+		Assert.Equal(Waypoint(1), steer.getCurrentWaypointVect());
 		Assert.Equal(Waypoint(0), steer.getPrevWaypointVect());
 
 		Assert.Equal(0, steer.frontLeftWheel.steerAngle);

@@ -9,7 +9,7 @@ public class GeneralManager : MonoBehaviour {
 	
 
 	public bool showLeagueOver;
-	public int leaugePos;
+	public int leaguePos;
 	public GUIStyle myStyle;
 	public GUIStyle myTextStyle;
 	public GUIStyle myGridStyle;
@@ -115,11 +115,11 @@ public class GeneralManager : MonoBehaviour {
 
 	public void onRaceOver(float raceTime)
    {	
-    	int tesitingPlayer=0;
-    	tesitingPlayer=PlayerPrefs.GetInt("saveInManger",tesitingPlayer);
-    	tesitingPlayer=22;
-    	PlayerPrefs.SetInt("saveInManger",tesitingPlayer);
-    	tesitingPlayer=PlayerPrefs.GetInt("saveInManger",0);
+    	int testingPlayer=0;
+    	testingPlayer=PlayerPrefs.GetInt("saveInManger",testingPlayer);
+    	testingPlayer=22;
+    	PlayerPrefs.SetInt("saveInManger",testingPlayer);
+    	testingPlayer=PlayerPrefs.GetInt("saveInManger",0);
     	PlayerPrefs.Save();
 
     	if (arcadeData.inDemolitionMode())
@@ -144,7 +144,7 @@ public class GeneralManager : MonoBehaviour {
     }
 
 
-    public void switchToCareercene()
+    public void switchToCareerScene()
     {
         Application.LoadLevel("VelnefenTest2");
     }
@@ -155,11 +155,11 @@ public class GeneralManager : MonoBehaviour {
 		promoteDegradate(playerManager.playerName);
 		
 		int cashPrize=0;
-		if(leaugePos==1)
+		if(leaguePos==1)
 			cashPrize=1000;
-		if(leaugePos==2)
+		if(leaguePos==2)
 			cashPrize=500;
-		if(leaugePos==3)
+		if(leaguePos==3)
 			cashPrize=0;
 			
 		if(!isArcadeMode)
@@ -175,7 +175,7 @@ public class GeneralManager : MonoBehaviour {
         playerManager.playerName = PlayerPrefs.GetString("HumanPlayerName");
         int playerPos = leagueData.getPlayerPos(playerManager.playerName);
         showLeagueOver = true;
-        leaugePos = playerPos;
+        leaguePos = playerPos;
         
         if (playerPos <= 2 && playerPos>0)
         {

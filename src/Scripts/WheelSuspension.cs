@@ -18,7 +18,7 @@ public class WheelSuspension : MonoBehaviour
 
 	private void FixedUpdate()
 	{
-		   susspensionWork() ;
+		   suspensionWork() ;
 		   SteerRotation();
 		   RotateWheel() ;
 	}
@@ -32,7 +32,7 @@ public class WheelSuspension : MonoBehaviour
 		wheelModel.transform.RotateAroundLocal(Vector3.right, wheelCollider.rpm *2*Mathf.PI*Time.deltaTime/60);
 	}
 	
-	private void susspensionWork() {
+	private void suspensionWork() {
 		WheelHit hit; 
 		if(wheelCollider.GetGroundHit(out hit)) {
   		    wheelModel.transform.localPosition = wheelCollider.transform.up * (wheelCollider.radius + wheelCollider.transform.InverseTransformPoint(hit.point).y); 

@@ -153,8 +153,8 @@ public class ArcadeMenu : MonoBehaviour {
 			
 			GameObject managers;
 			managers = GameObject.Find("menu");
-			LeagueData leaugeData = managers.GetComponent<LeagueData>();
-			leaugeData.humanPlayerName = playerName;
+			LeagueData leagueData = managers.GetComponent<LeagueData>();
+			leagueData.humanPlayerName = playerName;
 			//Rename car
 			GameObject carManagerGO;
 			carManagerGO = GameObject.Find("CarManagerName");
@@ -164,7 +164,7 @@ public class ArcadeMenu : MonoBehaviour {
 			{
 				PlayerPrefs.SetInt("HumanPlayerNameSet", 1);
 				PlayerPrefs.SetInt("PlayerCash", 900);
-				leaugeData.startLeague(1);
+				leagueData.startLeague(1);
 			}
 			return 0;
 		}

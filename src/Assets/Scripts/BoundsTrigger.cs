@@ -15,18 +15,18 @@ public class BoundsTrigger : MonoBehaviour {
 				if(steer2 != null)
 				{
         		car.transform.rotation = Quaternion.identity;
-				Vector2 curWaypiontVect = steer2.getCurentWaypiontVect();
+				Vector2 curWaypointVect = steer2.getCurrentWaypointVect();
 				
-				Vector2 prevWaypiontVect = steer2.getPrevWaypointVect();
+				Vector2 prevWaypointVect = steer2.getPrevWaypointVect();
 				
 				car.transform.Translate(Vector3.up * 10);
-				Vector3 waypoint1 = new Vector3(prevWaypiontVect.x, 10, prevWaypiontVect.y);
+				Vector3 waypoint1 = new Vector3(prevWaypointVect.x, 10, prevWaypointVect.y);
 				RaycastHit hit;
 				hit = new RaycastHit();
 				Physics.Raycast(waypoint1, Vector3.down, out hit, 100);
 				
-				waypoint1 = new Vector3(prevWaypiontVect.x, hit.point.y - 0.8f, prevWaypiontVect.y);
-				Vector3 waypoint2 = new Vector3(curWaypiontVect.x, 10, curWaypiontVect.y);
+				waypoint1 = new Vector3(prevWaypointVect.x, hit.point.y - 0.8f, prevWaypointVect.y);
+				Vector3 waypoint2 = new Vector3(curWaypointVect.x, 10, curWaypointVect.y);
 				
 				car.transform.position = waypoint1;
 				car.transform.LookAt(waypoint2);

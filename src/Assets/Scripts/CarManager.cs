@@ -33,7 +33,7 @@ public class CarManager : MonoBehaviour {
 	private Vector3 prevVelocity = Vector3.zero;
 	private LayerMask raycastLayers = -1;
 	private Vector3 currentVelocity = Vector3.zero;
-	private float camDumper = 1.0f;
+	private float camDamper = 1.0f;
 	private Vector2 oldCamPosXZ;
 	private Vector3 camPosVect;
 	private Vector3 vectLookAt;
@@ -42,7 +42,7 @@ public class CarManager : MonoBehaviour {
 	
     // Use this for initialization
 	void Start () {
-		camDumper = 3.1f;
+		camDamper = 3.1f;
 		raycastLayers = ~ignoreLayers.value;
         instCar1 = false;
         instCar2 = false;
@@ -72,8 +72,8 @@ public class CarManager : MonoBehaviour {
 		string playerName;
 		GameObject manager;
 		manager = GameObject.Find("menu");
-		LeagueData leaugeData = manager.GetComponent<LeagueData>();
-		playerName = leaugeData.humanPlayerName;
+		LeagueData leagueData = manager.GetComponent<LeagueData>();
+		playerName = leagueData.humanPlayerName;
 		currentCar.name = "inRaceCar" + playerName;
 		
 		//Instantiate camera
@@ -108,8 +108,8 @@ public class CarManager : MonoBehaviour {
 		string playerName;
 		GameObject manager;
 		manager = GameObject.Find("menu");
-		LeagueData leaugeData = manager.GetComponent<LeagueData>();
-		playerName = leaugeData.humanPlayerName;
+		LeagueData leagueData = manager.GetComponent<LeagueData>();
+		playerName = leagueData.humanPlayerName;
 		currentCar.name = "inRaceCar" + playerName;
 		
 		//Instantiate camera
@@ -142,8 +142,8 @@ public class CarManager : MonoBehaviour {
 		string playerName;
 		GameObject manager;
 		manager = GameObject.Find("menu");
-		LeagueData leaugeData = manager.GetComponent<LeagueData>();
-		playerName = leaugeData.humanPlayerName;
+		LeagueData leagueData = manager.GetComponent<LeagueData>();
+		playerName = leagueData.humanPlayerName;
 		currentCar.name = "inRaceCar" + playerName;
 		
 		//Instantiate camera
@@ -197,17 +197,17 @@ public class CarManager : MonoBehaviour {
 		//Rename car
 		GameObject manager;
 		manager = GameObject.Find("menu");
-		LeagueData leaugeData = manager.GetComponent<LeagueData>();
+		LeagueData leagueData = manager.GetComponent<LeagueData>();
 		var steerControl = (Steer)currentCar.GetComponent("Steer");
 		SteerControl steerControlComponent = currentCar.GetComponent<SteerControl>();
 		steerControlComponent.SendMessage("setActive", true);
 		steerControlComponent.enabled = false;
 		ShowSpeed showSpeed = currentCar.GetComponent<ShowSpeed>();
 		showSpeed.enabled = false;
-		leaugeData.humanPlayerName = PlayerPrefs.GetString("HumanPlayerName");
-		currentCar.name = "inRaceCar" + leaugeData.humanPlayerName;
+		leagueData.humanPlayerName = PlayerPrefs.GetString("HumanPlayerName");
+		currentCar.name = "inRaceCar" + leagueData.humanPlayerName;
 		
-		Debug.Log("Leaugue human player name: " + leaugeData.humanPlayerName);
+		Debug.Log("Leaugue human player name: " + leagueData.humanPlayerName);
 		//Instantiate camera
 		Vector3 carPos = currentCar.transform.position;
 		
@@ -240,13 +240,13 @@ public class CarManager : MonoBehaviour {
 		{//camera has a delay
 		
 			camPosVect = new Vector3(Mathf.Lerp(camPosVect.x, currentCar.transform.position.x - 20, 
-				camDumper * Time.deltaTime), 20, Mathf.Lerp(camPosVect.z, 
-				currentCar.transform.position.z , camDumper * Time.deltaTime));
+				camDamper * Time.deltaTime), 20, Mathf.Lerp(camPosVect.z, 
+				currentCar.transform.position.z , camDamper * Time.deltaTime));
 			currentCamera.transform.position = camPosVect;
 			vectLookAt = new Vector3(Mathf.Lerp(vectLookAt.x, currentCar.transform.position.x + currentCar.rigidbody.velocity.x/3, 
-				camDumper * Time.deltaTime), Mathf.Lerp(vectLookAt.y, currentCar.transform.position.y + currentCar.rigidbody.velocity.y/3, 
-				camDumper * Time.deltaTime), Mathf.Lerp(vectLookAt.z, currentCar.transform.position.z + currentCar.rigidbody.velocity.z/3, 
-				camDumper * Time.deltaTime));
+				camDamper * Time.deltaTime), Mathf.Lerp(vectLookAt.y, currentCar.transform.position.y + currentCar.rigidbody.velocity.y/3, 
+				camDamper * Time.deltaTime), Mathf.Lerp(vectLookAt.z, currentCar.transform.position.z + currentCar.rigidbody.velocity.z/3, 
+				camDamper * Time.deltaTime));
 				currentCamera.transform.LookAt(vectLookAt);
 		}else
 		{//camera starts at correct position

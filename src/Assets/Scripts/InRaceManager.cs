@@ -36,7 +36,7 @@ public class InRaceManager : MonoBehaviour {
 
 	private bool playerFinished; // Player finished - so there will be no Gas/Brake button displayed - only Arcade/Original League text.
 
-	private LeagueData leaugeData; // Reference to league data object.
+	private LeagueData leagueData; // Reference to league data object.
 	private GeneralManager generalManager; // Reference to General Manager object.
 
 	private bool showGas; // Flag to show gas/break
@@ -100,7 +100,7 @@ public class InRaceManager : MonoBehaviour {
 
 	private int lapToShow;					// 1,2,3,... till laps in level - just for UI.
 	private int lapsTotal;					// Number of total laps - just for UI.
-	private bool showLapsIfo;				// Flag that should we show lap info - only in LeagueMode - not arcade!
+	private bool showLapsInfo;				// Flag that should we show lap info - only in LeagueMode - not arcade!
 
 	// Textures.
 	private Texture brakeText;
@@ -209,7 +209,7 @@ public class InRaceManager : MonoBehaviour {
 		}
 		gameObject.audio.Stop();
 
-		leaugeData = menu.GetComponent<LeagueData> ();							// Link to LeagueData.
+		leagueData = menu.GetComponent<LeagueData> ();							// Link to LeagueData.
 		generalManager = menu.GetComponent<GeneralManager> ();					// Link to GeneralManager.
 
 		// Styles.
@@ -256,9 +256,9 @@ public class InRaceManager : MonoBehaviour {
 		lapsTotal = generalManager.arcadeData.levels [generalManager.arcadeData.racingLevel].laps;
 		// If we are in league mode then show laps info.
 		if (generalManager.arcadeData.levels [generalManager.arcadeData.racingLevel].type < 2) {
-			showLapsIfo = true;
+			showLapsInfo = true;
 		} else {
-			showLapsIfo = false;
+			showLapsInfo = false;
 		}
 	}
 
@@ -437,7 +437,7 @@ public class InRaceManager : MonoBehaviour {
 
 					// If it wasn't mute until now - then we mute it.
 					for (int i=0;i<4;i++) {
-						GameObject raceCar = GameObject.Find("inRaceCar"+leaugeData.standings[i].name);
+						GameObject raceCar = GameObject.Find("inRaceCar"+leagueData.standings[i].name);
 						if (raceCar != null) {
 							raceCar.BroadcastMessage("mute");
 						}
@@ -448,7 +448,7 @@ public class InRaceManager : MonoBehaviour {
 
 					// If it wasn't mute until now - then we unmute it.
 					for (int i=0;i<4;i++) {
-						GameObject raceCar = GameObject.Find("inRaceCar"+leaugeData.standings[i].name);
+						GameObject raceCar = GameObject.Find("inRaceCar"+leagueData.standings[i].name);
 						if (raceCar != null) {
 							raceCar.BroadcastMessage("unMute");
 						}
@@ -465,7 +465,7 @@ public class InRaceManager : MonoBehaviour {
 		// Now we are in racing mode - no pause  or similar.
 		
 		// Needed only in league mode - not arcade.
-		if (showLapsIfo && !showResults) {
+		if (showLapsInfo && !showResults) {
 				GUI.Label(buttonLapsRec, lapToShow+"/"+lapsTotal, myTextStylePlain);
 		}
 
@@ -485,7 +485,7 @@ public class InRaceManager : MonoBehaviour {
 				ArcadeData script = menu.GetComponent<ArcadeData>();
 				int bonus = 0;
 				
-				int pp = leaugeData.arcadePrevPoints;
+				int pp = leagueData.arcadePrevPoints;
 				if (pp == 3) {
 					bonus = 500;
 				} else if (pp == 2) {
@@ -502,9 +502,9 @@ public class InRaceManager : MonoBehaviour {
 				for (int i=0;i<4;++i) {
 					float height = (50+i*5)*GuiScaleY;
 					GUI.Label( new Rect( 20*GuiScaleX, height, 20*GuiScaleX,20*GuiScaleY), (i+1).ToString() , myTextStylePlain );
-					GUI.Label( new Rect( 27*GuiScaleX, height, 20*GuiScaleX,20*GuiScaleY), leaugeData.raceResults[i].name , myTextStylePlain );
+					GUI.Label( new Rect( 27*GuiScaleX, height, 20*GuiScaleX,20*GuiScaleY), leagueData.raceResults[i].name , myTextStylePlain );
 					
-					TimeSpan tSpan = TimeSpan.FromSeconds (leaugeData.raceResults[i].time);
+					TimeSpan tSpan = TimeSpan.FromSeconds (leagueData.raceResults[i].time);
 					
 					GUI.Label( new Rect( 52*GuiScaleX, height, 20*GuiScaleX,20*GuiScaleY), tSpan.Minutes.ToString("00") + ":" + tSpan.Seconds.ToString("00") + ":" + (tSpan.Milliseconds/10).ToString("00") , myTextStylePlain );
 
@@ -512,7 +512,7 @@ public class InRaceManager : MonoBehaviour {
 
 				myTextStylePlain.alignment = TextAnchor.MiddleRight;
 				// Add points and arcade money.
-				if (leaugeData.raceResults[0].name.CompareTo(leaugeData.humanPlayerName) == 0) { // First one is player
+				if (leagueData.raceResults[0].name.CompareTo(leagueData.humanPlayerName) == 0) { // First one is player
 					// Add money.
 					GUI.Label( new Rect( 63*GuiScaleX, 50*GuiScaleY, 10*GuiScaleX,20*GuiScaleY), " "+(1000-bonus)+" $" , myTextStylePlain );
 					
@@ -529,7 +529,7 @@ public class InRaceManager : MonoBehaviour {
 				}
 				
 				
-				if (leaugeData.raceResults[1].name.CompareTo(leaugeData.humanPlayerName) == 0) { // Second one is player
+				if (leagueData.raceResults[1].name.CompareTo(leagueData.humanPlayerName) == 0) { // Second one is player
 					// Add money.
 
 					bonusPTS = 700-bonus;
@@ -554,7 +554,7 @@ public class InRaceManager : MonoBehaviour {
 					GUI.Label( new Rect( 76*GuiScaleX, 55*GuiScaleY, 6*GuiScaleX,20*GuiScaleY), "+ " +2 , myTextStylePlain );
 				}
 				
-				if (leaugeData.raceResults[2].name.CompareTo(leaugeData.humanPlayerName) == 0) { // Third one is player
+				if (leagueData.raceResults[2].name.CompareTo(leagueData.humanPlayerName) == 0) { // Third one is player
 					// Add money.
 					
 					bonusPTS = 500-bonus;
@@ -588,16 +588,16 @@ public class InRaceManager : MonoBehaviour {
 				// Check if race is over and we are in the open league mode.
 				if (generalManager && generalManager.showLeagueOver && !generalManager.isArcadeMode) {
 					// Show league info.
-					GUI.Label( new Rect( 5*GuiScaleX, 46*GuiScaleY, 45*GuiScaleX,20*GuiScaleY), ("You finished league on position: "+generalManager.leaugePos) );
+					GUI.Label( new Rect( 5*GuiScaleX, 46*GuiScaleY, 45*GuiScaleX,20*GuiScaleY), ("You finished league on position: "+generalManager.leaguePos) );
 
 					int finBonus = 0;
-					if (generalManager.leaugePos == 1) {
+					if (generalManager.leaguePos == 1) {
 						finBonus = 1000;
 					}
-					if (generalManager.leaugePos == 2) {
+					if (generalManager.leaguePos == 2) {
 						finBonus = 500;
 					}
-					if (generalManager.leaugePos == 3) {
+					if (generalManager.leaguePos == 3) {
 						finBonus = 0;
 					}
 					
@@ -723,7 +723,7 @@ public class InRaceManager : MonoBehaviour {
 			if (carScript != null) {
 				car.transform.rotation =  Quaternion.identity;
 				
-				Vector2 nextWaypointVect = carScript.getCurentWaypiontVect();
+				Vector2 nextWaypointVect = carScript.getCurrentWaypointVect();
 				Vector2 prevWaypointVect = carScript.getPrevWaypointVect();
 				
 				// Maybe some offset later.
@@ -926,7 +926,7 @@ public class InRaceManager : MonoBehaviour {
 		
 		// If player is first to reach the goal - set flag to true.
 		// On this way we will know whether to give player a chanse to freely drive to the end of country.
-		if (other.gameObject.name.CompareTo("inRaceCar"+leaugeData.humanPlayerName) == 0) {
+		if (other.gameObject.name.CompareTo("inRaceCar"+leagueData.humanPlayerName) == 0) {
 			playerFinished = true;
 			
 			// If car is player car - enable leaving terrain - otherwise all other ai cars will leave terrain as well.
@@ -1039,7 +1039,7 @@ public class InRaceManager : MonoBehaviour {
 				GeneralManager genManager = menu.GetComponent<GeneralManager>();
 				
 				// For player only increase gui
-				if (carName.CompareTo("inRaceCar"+leaugeData.humanPlayerName) == 0) {
+				if (carName.CompareTo("inRaceCar"+leagueData.humanPlayerName) == 0) {
 					Debug.Log ("Car name: "+carName);
 					lapToShow++;
 					if (lapToShow > lapsTotal) {

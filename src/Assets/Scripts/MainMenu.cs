@@ -38,7 +38,7 @@ public class MainMenu : MonoBehaviour {
 			enabled = false;
 		}
 		if (GUI.Button(new Rect(35*GuiScaleX, 30*GuiScaleY, 30*GuiScaleX, 15*GuiScaleY), "Career", myStyle)) {
-			generalManager.switchToCareercene();
+			generalManager.switchToCareerScene();
 			GetComponent<CareerMenu>().enabled = true;
 			enabled = false;
 		}

@@ -49,7 +49,7 @@ public class Steer : MonoBehaviour {
 		}
 	}
 
-	public Vector2 getCurentWaypiontVect() {
+	public Vector2 getCurrentWaypointVect() {
 		return new Vector2(waypoints[currentWaypoint].x, waypoints[currentWaypoint].z);
 	}
 

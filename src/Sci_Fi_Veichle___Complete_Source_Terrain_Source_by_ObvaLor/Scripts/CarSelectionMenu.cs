@@ -75,7 +75,7 @@ public class CarSelectionMenu : MonoBehaviour
 	private Texture cashTexture;
 	
 	private Texture[] numTexture;
-	private Texture comaTexture;
+	private Texture commaTexture;
 	private Texture dollarTexture;
 	
 	private Texture massTexture;
@@ -134,7 +134,7 @@ public class CarSelectionMenu : MonoBehaviour
 				cashXRect.width = 1.5f*GuiScaleX;
 				cashXRect.height = 3*GuiScaleY;
 				cashXRect.y += 4.5f*GuiScaleY;
-				GUI.DrawTexture(cashXRect, comaTexture, ScaleMode.StretchToFill, true, 10);
+				GUI.DrawTexture(cashXRect, commaTexture, ScaleMode.StretchToFill, true, 10);
 				cashXRect.x -= 2.7f*GuiScaleX;
 				cashXRect.width = 3*GuiScaleX;
 				cashXRect.height = 6*GuiScaleY;
@@ -211,7 +211,7 @@ public class CarSelectionMenu : MonoBehaviour
 		{
 			numTexture[i] = Resources.Load(""+i) as Texture;
 		}
-		comaTexture = Resources.Load("comma") as Texture;
+		commaTexture = Resources.Load("comma") as Texture;
 		dollarTexture = Resources.Load("dollar") as Texture;
 	}
 	
