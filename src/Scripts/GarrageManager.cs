@@ -37,9 +37,9 @@ public class GarrageManager : MonoBehaviour {
 	void Start () {
 	GameObject generalObject;
 	generalObject= GameObject.Find("menu");
-	GeneralManager gmManger=(GeneralManager)generalObject.GetComponent<GeneralManager>();
-	myStyle=gmManger.myStyle;
-			myTextStyle=gmManger.myTextStyle;
+	GeneralManager generalManager=(GeneralManager)generalObject.GetComponent<GeneralManager>();
+	myStyle=generalManager.myStyle;
+			myTextStyle=generalManager.myTextStyle;
 		inGarrage = false;
 		partsTypes= new string[4]{"Brakes","Engine","Suspension","Body"};
 		brakesNames= new string[4]{"Standard brakes",
@@ -407,10 +407,10 @@ public class GarrageManager : MonoBehaviour {
 					alreadyBought=true;
 					elementSet=true;			
 					
-					GameObject gmObject;
-					gmObject=GameObject.Find("CarManagerName");
-					CarManager carManger=(CarManager)gmObject.GetComponent<CarManager>();
-					carManger.setPlayerCar(elementIndex);
+					GameObject carManagerObject;
+					carManagerObject=GameObject.Find("CarManagerName");
+					CarManager carManager=(CarManager)carManagerObject.GetComponent<CarManager>();
+					carManager.setPlayerCar(elementIndex);
 				}
 			}
 		}		
@@ -471,10 +471,10 @@ public class GarrageManager : MonoBehaviour {
 				PlayerPrefs.SetInt("PlayerSetHood",elementIndex);
 				elementSet=true;
 				
-				GameObject gmObject;
-				gmObject=GameObject.Find("CarManagerName");
-				CarManager carManger=(CarManager)gmObject.GetComponent<CarManager>();
-				carManger.setPlayerCar(elementIndex);
+				GameObject carManagerObject;
+				carManagerObject=GameObject.Find("CarManagerName");
+				CarManager carManager=(CarManager)carManagerObject.GetComponent<CarManager>();
+				carManager.setPlayerCar(elementIndex);
 			}
 		}		
 	}

@@ -11,13 +11,13 @@ public class BoundsTrigger : MonoBehaviour {
 		if(other.name.StartsWith("inRaceCar")) 
         {
         	GameObject car = other.gameObject;
-        	Steer steer2 = car.GetComponent<Steer>();
-				if(steer2 != null)
+        	Steer steer = car.GetComponent<Steer>();
+				if(steer != null)
 				{
         		car.transform.rotation = Quaternion.identity;
-				Vector2 curWaypointVect = steer2.getCurrentWaypointVect();
+				Vector2 curWaypointVect = steer.getCurrentWaypointVect();
 				
-				Vector2 prevWaypointVect = steer2.getPrevWaypointVect();
+				Vector2 prevWaypointVect = steer.getPrevWaypointVect();
 				
 				car.transform.Translate(Vector3.up * 10);
 				Vector3 waypoint1 = new Vector3(prevWaypointVect.x, 10, prevWaypointVect.y);

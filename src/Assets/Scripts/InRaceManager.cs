@@ -728,12 +728,12 @@ public class InRaceManager : MonoBehaviour {
 				
 				// Maybe some offset later.
 				car.transform.Translate(Vector3.up*10);
-				Vector3 tempV = new Vector3(prevWaypointVect.x, -15, prevWaypointVect.y);
+				Vector3 rayOrigin = new Vector3(prevWaypointVect.x, -15, prevWaypointVect.y);
 				
 				RaycastHit hit;
 				hit = new RaycastHit();
 				mask = 1 << LayerMask.NameToLayer("Car");
-				Physics.Raycast(tempV,Vector3.up,out hit,100,mask);
+				Physics.Raycast(rayOrigin,Vector3.up,out hit,100,mask);
 				
 				Vector3 currentPosition = new Vector3(prevWaypointVect.x,  hit.point.y+2.6f , prevWaypointVect.y);
 				
@@ -991,8 +991,8 @@ public class InRaceManager : MonoBehaviour {
 		}
 		
 		for (int i=0;i<checkpointsNumber;i++) {
-			GameObject second = GameObject.Find("Checkpoint"+i);
-			if (second == null) {
+			GameObject checkpointObject = GameObject.Find("Checkpoint"+i);
+			if (checkpointObject == null) {
 				break;
 			}
 			lastCheckpoint = i;
@@ -1060,7 +1060,7 @@ public class InRaceManager : MonoBehaviour {
 
 	//================================= Demolotion Derby ==================================
 	
-	public void demolitionOver(float Time) {
+	public void demolitionOver(float time) {
 		raceOver ();
 	}
 	//================================= Demolotion Derby - END ==================================

@@ -244,83 +244,83 @@ public class LeagueData : MonoBehaviour
     {
         for (int i = 0; i < NumberOfPlayers; i++)
         {
-            int testInt = 0;
+            int opoSetting = 0;
 
             if (LeagueId == 0)
-                testInt = (int)Random.Range(0, 0.99f);
+                opoSetting = (int)Random.Range(0, 0.99f);
             else if (LeagueId == 1)
-                testInt = (int)Random.Range(0, 2.99f);
+                opoSetting = (int)Random.Range(0, 2.99f);
             else if (LeagueId == 2)
-                testInt = (int)Random.Range(1, 2.99f);
+                opoSetting = (int)Random.Range(1, 2.99f);
             else if (LeagueId == 3)
-                testInt = (int)Random.Range(1, 3.99f);
+                opoSetting = (int)Random.Range(1, 3.99f);
 
             else if (LeagueId == 4)
-                testInt = (int)Random.Range(2, 4.99f);
+                opoSetting = (int)Random.Range(2, 4.99f);
             else if (LeagueId == 5)
-                testInt = (int)Random.Range(3, 4.99f);
+                opoSetting = (int)Random.Range(3, 4.99f);
             else if (LeagueId == 6)
-                testInt = (int)Random.Range(3, 4.99f);
+                opoSetting = (int)Random.Range(3, 4.99f);
 
-            PlayerPrefs.SetInt("OpoCarinRaceCar" + standings[i].name.ToString(), testInt);
+            PlayerPrefs.SetInt("OpoCarinRaceCar" + standings[i].name.ToString(), opoSetting);
 
-            testInt = (int)Random.Range(1, 5.99f);
-            PlayerPrefs.SetInt("OpoSuitinRaceCar" + standings[i].name.ToString(), testInt);
+            opoSetting = (int)Random.Range(1, 5.99f);
+            PlayerPrefs.SetInt("OpoSuitinRaceCar" + standings[i].name.ToString(), opoSetting);
 
 
             if (LeagueId == 0)
-                testInt = (int)Random.Range(0, 1.99f);
+                opoSetting = (int)Random.Range(0, 1.99f);
             else if (LeagueId == 1)
-                testInt = (int)Random.Range(0, 2.99f);
+                opoSetting = (int)Random.Range(0, 2.99f);
             else if (LeagueId == 2)
-                testInt = (int)Random.Range(1, 2.99f);
+                opoSetting = (int)Random.Range(1, 2.99f);
             else if (LeagueId == 3)
-                testInt = (int)Random.Range(1, 3.99f);
+                opoSetting = (int)Random.Range(1, 3.99f);
 
             else if (LeagueId == 4)
-                testInt = (int)Random.Range(2, 4.99f);
+                opoSetting = (int)Random.Range(2, 4.99f);
             else if (LeagueId == 5)
-                testInt = (int)Random.Range(3, 4.99f);
+                opoSetting = (int)Random.Range(3, 4.99f);
             else if (LeagueId == 6)
-                testInt = (int)Random.Range(3, 4.99f);
+                opoSetting = (int)Random.Range(3, 4.99f);
 
-            PlayerPrefs.SetInt("OpoTorqueinRaceCar" + standings[i].name.ToString(), testInt);
+            PlayerPrefs.SetInt("OpoTorqueinRaceCar" + standings[i].name.ToString(), opoSetting);
 
             if (LeagueId == 0)
-                testInt = (int)Random.Range(0, 1.99f);
+                opoSetting = (int)Random.Range(0, 1.99f);
             else if (LeagueId == 1)
-                testInt = (int)Random.Range(0, 2.99f);
+                opoSetting = (int)Random.Range(0, 2.99f);
             else if (LeagueId == 2)
-                testInt = (int)Random.Range(1, 2.99f);
+                opoSetting = (int)Random.Range(1, 2.99f);
             else if (LeagueId == 3)
-                testInt = (int)Random.Range(1, 3.99f);
+                opoSetting = (int)Random.Range(1, 3.99f);
 
             else if (LeagueId == 4)
-                testInt = (int)Random.Range(1, 3.99f);
+                opoSetting = (int)Random.Range(1, 3.99f);
             else if (LeagueId == 5)
-                testInt = (int)Random.Range(2, 3.99f);
+                opoSetting = (int)Random.Range(2, 3.99f);
             else if (LeagueId == 6)
-                testInt = (int)Random.Range(2, 3.99f);
+                opoSetting = (int)Random.Range(2, 3.99f);
 
-            PlayerPrefs.SetInt("OpoBrakeinRaceCar" + standings[i].name.ToString(), testInt);
+            PlayerPrefs.SetInt("OpoBrakeinRaceCar" + standings[i].name.ToString(), opoSetting);
 
             if (LeagueId == 0)
-                testInt = (int)Random.Range(0, 1.99f);
+                opoSetting = (int)Random.Range(0, 1.99f);
             else if (LeagueId == 1)
-                testInt = (int)Random.Range(0, 2.99f);
+                opoSetting = (int)Random.Range(0, 2.99f);
             else if (LeagueId == 2)
-                testInt = (int)Random.Range(1, 2.99f);
+                opoSetting = (int)Random.Range(1, 2.99f);
             else if (LeagueId == 3)
-                testInt = (int)Random.Range(2, 3.99f);
+                opoSetting = (int)Random.Range(2, 3.99f);
 
             else if (LeagueId == 4)
-                testInt = (int)Random.Range(2, 4.99f);
+                opoSetting = (int)Random.Range(2, 4.99f);
             else if (LeagueId == 5)
-                testInt = (int)Random.Range(3, 4.99f);
+                opoSetting = (int)Random.Range(3, 4.99f);
             else if (LeagueId == 6)
-                testInt = (int)Random.Range(4, 4.99f);
+                opoSetting = (int)Random.Range(4, 4.99f);
 
-            PlayerPrefs.SetInt("OpoSuspinRaceCar" + standings[i].name.ToString(), testInt);
+            PlayerPrefs.SetInt("OpoSuspinRaceCar" + standings[i].name.ToString(), opoSetting);
         }
     }
 
@@ -513,16 +513,16 @@ public class LeagueData : MonoBehaviour
         ArcadeData arcadeData = menu.GetComponent<ArcadeData>();
 
 
-        int creditsToEarn = 0;
-        int opoPrizes = 4 - arcadeData.levels[arcadeData.racingLevel].points;
-        arcadePrevPoints = opoPrizes;
+        int creditsEarned = 0;
+        int prevBestPos = 4 - arcadeData.levels[arcadeData.racingLevel].points;
+        arcadePrevPoints = prevBestPos;
 
-        if (opoPrizes == 3)
-            creditsToEarn = 500;
-        else if (opoPrizes == 2)
-            creditsToEarn = 700;
-        else if (opoPrizes == 1)
-            creditsToEarn = 1000;
+        if (prevBestPos == 3)
+            creditsEarned = 500;
+        else if (prevBestPos == 2)
+            creditsEarned = 700;
+        else if (prevBestPos == 1)
+            creditsEarned = 1000;
 
 
         int playerPos = 0;
@@ -586,7 +586,7 @@ public class LeagueData : MonoBehaviour
             playerPos = 4;
         }
 
-        cashPrize -= creditsToEarn;
+        cashPrize -= creditsEarned;
 
         if (cashPrize < 0)
             cashPrize = 0;
@@ -598,9 +598,9 @@ public class LeagueData : MonoBehaviour
 
         System.Array.Sort(standings, new PlayerStandingsComparer());
 
-        if (playerPos > opoPrizes)
+        if (playerPos > prevBestPos)
         {
-            playerPos = opoPrizes;
+            playerPos = prevBestPos;
         }
 
         return playerPos;
@@ -628,70 +628,70 @@ public class LeagueData : MonoBehaviour
 
         int playerNoInc = 0;
 
-        int prizesLeft = arcadeData.levels[arcadeData.racingLevel].cars[0];
+        int opoSetting = arcadeData.levels[arcadeData.racingLevel].cars[0];
 
         if (standings[0].name.ToString().CompareTo(humanPlayerName) == 0)
         {
             playerNoInc = 1;
         }
-        PlayerPrefs.SetInt("OpoCarinRaceCar" + standings[(0 + playerNoInc)].name.ToString(), prizesLeft);
+        PlayerPrefs.SetInt("OpoCarinRaceCar" + standings[(0 + playerNoInc)].name.ToString(), opoSetting);
 
 
-        prizesLeft = arcadeData.levels[arcadeData.racingLevel].cars[1];
+        opoSetting = arcadeData.levels[arcadeData.racingLevel].cars[1];
 
         if (standings[1].name.ToString().CompareTo(humanPlayerName) == 0)
         {
             playerNoInc = 1;
         }
-        PlayerPrefs.SetInt("OpoCarinRaceCar" + standings[(1 + playerNoInc)].name.ToString(), prizesLeft);
+        PlayerPrefs.SetInt("OpoCarinRaceCar" + standings[(1 + playerNoInc)].name.ToString(), opoSetting);
 
 
 
-        prizesLeft = arcadeData.levels[arcadeData.racingLevel].cars[2];
+        opoSetting = arcadeData.levels[arcadeData.racingLevel].cars[2];
 
         if (standings[2].name.ToString().CompareTo(humanPlayerName) == 0)
         {
             playerNoInc = 1;
         }
-        PlayerPrefs.SetInt("OpoCarinRaceCar" + standings[(2 + playerNoInc)].name.ToString(), prizesLeft);
+        PlayerPrefs.SetInt("OpoCarinRaceCar" + standings[(2 + playerNoInc)].name.ToString(), opoSetting);
 
         if (arcadeData.levels[arcadeData.racingLevel].id <   5 )
         {
-            prizesLeft = 0;
+            opoSetting = 0;
         }
         else if (arcadeData.levels[arcadeData.racingLevel].id < 10)
         {
-            prizesLeft = 1;
+            opoSetting = 1;
         }
         else if (arcadeData.levels[arcadeData.racingLevel].id < 15)
         {
-            prizesLeft = 2;
+            opoSetting = 2;
         }
 
         else if (arcadeData.levels[arcadeData.racingLevel].id < 20)
         {
-            prizesLeft = 0;
+            opoSetting = 0;
         }
         else if (arcadeData.levels[arcadeData.racingLevel].id < 25)
         {
-            prizesLeft = 1;
+            opoSetting = 1;
         }
         else if (arcadeData.levels[arcadeData.racingLevel].id < 30)
         {
-            prizesLeft = 2;
+            opoSetting = 2;
         }
 
         else if (arcadeData.levels[arcadeData.racingLevel].id < 35)
         {
-            prizesLeft = 0;
+            opoSetting = 0;
         }
         else if (arcadeData.levels[arcadeData.racingLevel].id < 40)
         {
-            prizesLeft = 1;
+            opoSetting = 1;
         }
         else
         {
-            prizesLeft = 2;
+            opoSetting = 2;
         }
 
 
@@ -706,10 +706,10 @@ public class LeagueData : MonoBehaviour
             }
             else
             {
-                PlayerPrefs.SetInt("OpoTorqueinRaceCar" + standings[i].name.ToString(), prizesLeft);
-                PlayerPrefs.SetInt("OpoBrakeinRaceCar" + standings[i].name.ToString(), prizesLeft);
-                PlayerPrefs.SetInt("OpoSuspinRaceCar" + standings[i].name.ToString(), prizesLeft);
-                PlayerPrefs.SetInt("OpoWeightinRaceCar" + standings[i].name.ToString(), prizesLeft);
+                PlayerPrefs.SetInt("OpoTorqueinRaceCar" + standings[i].name.ToString(), opoSetting);
+                PlayerPrefs.SetInt("OpoBrakeinRaceCar" + standings[i].name.ToString(), opoSetting);
+                PlayerPrefs.SetInt("OpoSuspinRaceCar" + standings[i].name.ToString(), opoSetting);
+                PlayerPrefs.SetInt("OpoWeightinRaceCar" + standings[i].name.ToString(), opoSetting);
             }
         }
 

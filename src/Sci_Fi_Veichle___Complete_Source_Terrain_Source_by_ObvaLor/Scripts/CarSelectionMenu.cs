@@ -148,10 +148,10 @@ public class CarSelectionMenu : MonoBehaviour
 	private void Initialize()
 	{
 		
-		GameObject lm = GameObject.Find("menu");
-		arcadeData = lm.GetComponent<ArcadeData>();
+		GameObject managers = GameObject.Find("menu");
+		arcadeData = managers.GetComponent<ArcadeData>();
 		
-		generalManager = lm.GetComponent<GeneralManager>();
+		generalManager = managers.GetComponent<GeneralManager>();
 		myGridStyle = generalManager.myGridStyle;
 		myTextStyle = generalManager.myTextStyle;
 		
@@ -291,8 +291,8 @@ public class CarSelectionMenu : MonoBehaviour
 		
 		//if is jeep - show jeep cars, otherwise, cars
 		int addFor3rdClass = 0;
-		GameObject lm = GameObject.Find("menu");
-		arcadeData = lm.GetComponent<ArcadeData>();
+		GameObject managers = GameObject.Find("menu");
+		arcadeData = managers.GetComponent<ArcadeData>();
 		raceType = arcadeData.levels[arcadeData.racingLevel].type;
 		
 		if(raceType == 1)
@@ -427,8 +427,8 @@ public class CarSelectionMenu : MonoBehaviour
 		{
 			this.enabled = false;
 			GameObject menu = GameObject.Find("menu");
-			ArcadeMenu mr = menu.GetComponent<ArcadeMenu>();
-			mr.enabled = true;
+			ArcadeMenu arcadeMenu = menu.GetComponent<ArcadeMenu>();
+			arcadeMenu.enabled = true;
 		}
 		
 		//car select

@@ -12,8 +12,8 @@ public class CarShadow : MonoBehaviour
 	
  	void Start ()
     {
-		GameObject lm = GameObject.Find("menu");
-		GeneralManager gm = lm.GetComponent<GeneralManager>();
+		GameObject managers = GameObject.Find("menu");
+		GeneralManager gm = managers.GetComponent<GeneralManager>();
 		instantiatedShadow = Instantiate(shadowPrefab, Vector3.up, Quaternion.identity) as GameObject;
 	}
 
@@ -39,8 +39,8 @@ public class CarShadow : MonoBehaviour
 		}//if
 		else
 		{
-			GameObject lm = GameObject.Find("menu");
-			generalManager = lm.GetComponent<GeneralManager>();
+			GameObject managers = GameObject.Find("menu");
+			generalManager = managers.GetComponent<GeneralManager>();
 		}			
 	}
 }

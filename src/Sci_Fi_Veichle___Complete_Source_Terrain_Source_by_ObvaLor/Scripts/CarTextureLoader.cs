@@ -66,8 +66,8 @@ public class CarTextureLoader : MonoBehaviour
 		
 		
 		//check if this is a player
-		GameObject lm = GameObject.Find("menu");
-		LeagueData leagueData = lm.GetComponent<LeagueData>();
+		GameObject managers = GameObject.Find("menu");
+		LeagueData leagueData = managers.GetComponent<LeagueData>();
 		
 		string playerName = "inRaceCar" + leagueData.humanPlayerName;
 		
