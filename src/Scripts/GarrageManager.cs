@@ -37,7 +37,7 @@ public class GarrageManager : MonoBehaviour {
 	void Start () {
 	GameObject generalObject;
 	generalObject= GameObject.Find("menu");
-	GeneralManager generalManager=(GeneralManager)generalObject.GetComponent<GeneralManager>();
+	GeneralManager generalManager=generalObject.GetComponent<GeneralManager>();
 	myStyle=generalManager.myStyle;
 			myTextStyle=generalManager.myTextStyle;
 		inGarrage = false;
@@ -409,7 +409,7 @@ public class GarrageManager : MonoBehaviour {
 					
 					GameObject carManagerObject;
 					carManagerObject=GameObject.Find("CarManagerName");
-					CarManager carManager=(CarManager)carManagerObject.GetComponent<CarManager>();
+					CarManager carManager=carManagerObject.GetComponent<CarManager>();
 					carManager.setPlayerCar(elementIndex);
 				}
 			}
@@ -473,7 +473,7 @@ public class GarrageManager : MonoBehaviour {
 				
 				GameObject carManagerObject;
 				carManagerObject=GameObject.Find("CarManagerName");
-				CarManager carManager=(CarManager)carManagerObject.GetComponent<CarManager>();
+				CarManager carManager=carManagerObject.GetComponent<CarManager>();
 				carManager.setPlayerCar(elementIndex);
 			}
 		}		

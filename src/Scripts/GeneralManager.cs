@@ -23,12 +23,12 @@ public class GeneralManager : MonoBehaviour {
 	void Start () {
 		Debug.Log("Melvelin log: General manager start.") ;
 		
-		leagueData = (LeagueData) this.gameObject.GetComponent<LeagueData>();
-		playerManager = (PlayerManager) this.gameObject.GetComponent<PlayerManager>();
+		leagueData = this.gameObject.GetComponent<LeagueData>();
+		playerManager = this.gameObject.GetComponent<PlayerManager>();
 		playerManager.playerName = PlayerPrefs.GetString("HumanPlayerName");
         leagueData.humanPlayerName = playerManager.playerName;
 		
-		arcadeData = (ArcadeData) this.gameObject.GetComponent<ArcadeData>();
+		arcadeData = this.gameObject.GetComponent<ArcadeData>();
 		
 		DontDestroyOnLoad(arcadeData);
 		DontDestroyOnLoad(leagueData);
@@ -179,9 +179,7 @@ public class GeneralManager : MonoBehaviour {
         
         if (playerPos <= 2 && playerPos>0)
         {
-            int id = 6;
-            
-            if (leagueData.LeagueId < id)
+            if (leagueData.LeagueId < 6)
                 leagueData.startLeague(leagueData.LeagueId + 1);
             else
                leagueData.startLeague(leagueData.LeagueId );

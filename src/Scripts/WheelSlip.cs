@@ -102,7 +102,7 @@ public class WheelSlip : MonoBehaviour {
 		if (generalManager == null)
 		{
 			GameObject go = GameObject.Find("menu");
-			generalManager = (GeneralManager)go.GetComponent<GeneralManager>();
+			generalManager = go.GetComponent<GeneralManager>();
 		}
 		else
 		{

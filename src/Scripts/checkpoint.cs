@@ -10,7 +10,7 @@ public class checkpoint : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         GameObject go = GameObject.Find("Finish");
-        inRaceManager = (InRaceManager) go.GetComponent<InRaceManager>();
+        inRaceManager = go.GetComponent<InRaceManager>();
 
 		string tmpStr = name.Substring(10);			// so this should get number in string
 		

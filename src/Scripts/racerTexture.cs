@@ -10,10 +10,10 @@ public class racerTexture : MonoBehaviour {
 
 		Debug.Log("Melvelin log: Car name on texture load = : "+carObject.name);
 		
-		int opoNumber = PlayerPrefs.GetInt("OpoSuit" + carObject.name.ToString());
+		int opoNumber = PlayerPrefs.GetInt("OpoSuit" + carObject.name);
 		Debug.Log("Melvelin log: Texture id = : "+opoNumber);
 
-		Texture mTexture = Resources.Load("Racer" + opoNumber.ToString()) as Texture;
+		Texture mTexture = Resources.Load("Racer" + opoNumber) as Texture;
 		racerObject.renderer.material.SetTexture("_MainTex", mTexture);		
 	}
 }

@@ -69,7 +69,7 @@ public class ArcadeMenu : MonoBehaviour {
 	private int scrollbarToLastUnlocked(){
 		int lastUnlocked = arcadeData.getLastUnlockedStage()-1;
 		int scrollBarPosition;
-		scrollBarPosition = (int)((((float)lastUnlocked / (float)10) * 250 + 5)*GuiScaleY);
+		scrollBarPosition = (int)(((lastUnlocked / 10f) * 250 + 5)*GuiScaleY);
 		return (int)(280*GuiScaleY - scrollBarPosition);
 	}
 	
@@ -240,8 +240,6 @@ public class ArcadeMenu : MonoBehaviour {
 		drawCups();
 		
 		this.selectionGridInt = GUI.SelectionGrid (this.selectionGridRec, this.selectionGridInt, this.textures, 4, myGridStyle);
-		
-		int levelId = gridIdToLevelId(this.selectionGridInt);
 		
 		int selected = 0;
 		

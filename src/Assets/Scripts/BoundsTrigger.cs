@@ -22,7 +22,6 @@ public class BoundsTrigger : MonoBehaviour {
 				car.transform.Translate(Vector3.up * 10);
 				Vector3 waypoint1 = new Vector3(prevWaypointVect.x, 10, prevWaypointVect.y);
 				RaycastHit hit;
-				hit = new RaycastHit();
 				Physics.Raycast(waypoint1, Vector3.down, out hit, 100);
 				
 				waypoint1 = new Vector3(prevWaypointVect.x, hit.point.y - 0.8f, prevWaypointVect.y);

@@ -198,7 +198,6 @@ public class CarManager : MonoBehaviour {
 		GameObject manager;
 		manager = GameObject.Find("menu");
 		LeagueData leagueData = manager.GetComponent<LeagueData>();
-		var steerControl = (Steer)currentCar.GetComponent("Steer");
 		SteerControl steerControlComponent = currentCar.GetComponent<SteerControl>();
 		steerControlComponent.SendMessage("setActive", true);
 		steerControlComponent.enabled = false;

@@ -217,9 +217,6 @@ public class InRaceManager : MonoBehaviour {
 		myTextStyle = generalManager.myTextStyle;
 		myTextStylePlain = generalManager.myTextStylePlain;
 
-		// Link to MenuCreator.
-		MenuCreator menuCreator = menu.GetComponent<MenuCreator> ();
-
 		showGas = true;	// Default value for showing gas/break buttons.
 
 		ensureQuit = false; // At the begining we don't ask if we want to quit. We ask after pause.
@@ -481,8 +478,6 @@ public class InRaceManager : MonoBehaviour {
 			// Now we are while showing results.
 			if (showResults) {
 
-				GameObject menu = GameObject.Find ("menu");
-				ArcadeData script = menu.GetComponent<ArcadeData>();
 				int bonus = 0;
 				
 				int pp = leagueData.arcadePrevPoints;
@@ -731,7 +726,6 @@ public class InRaceManager : MonoBehaviour {
 				Vector3 rayOrigin = new Vector3(prevWaypointVect.x, -15, prevWaypointVect.y);
 				
 				RaycastHit hit;
-				hit = new RaycastHit();
 				mask = 1 << LayerMask.NameToLayer("Car");
 				Physics.Raycast(rayOrigin,Vector3.up,out hit,100,mask);
 				
@@ -815,7 +809,6 @@ public class InRaceManager : MonoBehaviour {
 
 		// Profiling in Update.
 		iteratorUpdate++;
-		float time_beforeUpdate = Time.timeSinceLevelLoad;
 
 		// Time that we measure FPS.
 		if (Time.timeSinceLevelLoad > 4.8f) {
@@ -825,7 +818,7 @@ public class InRaceManager : MonoBehaviour {
 		}
 
 		if (Time.timeSinceLevelLoad > 8f && Time.timeSinceLevelLoad < 9) {
-			if ((((float)fpsCount)/(Time.timeSinceLevelLoad-4.8f)) < 20) {
+			if ((fpsCount/(Time.timeSinceLevelLoad-4.8f)) < 20) {
 				if (generalManager != null) {
 					generalManager.isSlowDevice = true;
 				}
@@ -922,7 +915,6 @@ public class InRaceManager : MonoBehaviour {
 
 		
 		finishedCarsArray.Add (other.gameObject.name);				// Save that this car is added, so we don't add it again.
-		LeagueData leagueData = menu.GetComponent<LeagueData> ();
 		
 		// If player is first to reach the goal - set flag to true.
 		// On this way we will know whether to give player a chanse to freely drive to the end of country.
@@ -1035,7 +1027,6 @@ public class InRaceManager : MonoBehaviour {
 			if (checkpointsArray[carId] > lastCheckpoint) { // Then remove that checkpoints and show new lap.
 										// And Reduce number of laps by one. If is reduced to 0 then finish.
 				GameObject menu = GameObject.Find ("menu");
-				LeagueData data = menu.GetComponent<LeagueData>();
 				GeneralManager genManager = menu.GetComponent<GeneralManager>();
 				
 				// For player only increase gui

@@ -18,13 +18,6 @@ public class PredefinedLeague
 
 
 
-public class dupaClass
-{
-    public int[] fake;
-    public int fakeInt;
-}
-
-
 public class LeagueConstants : MonoBehaviour
 {
 
@@ -64,11 +57,6 @@ public class LeagueConstants : MonoBehaviour
     void setLeague0()
     {
         //League 0
-        dupaClass testClass = new dupaClass();
-        dupaClass testClass2 = new dupaClass();
-
-        testClass2.fakeInt = 10;
-
         leagues[0] = new PredefinedLeague();
 
         leagues[0].leagueName = "Beginner entry leauge";

@@ -207,10 +207,9 @@ public class LeagueData : MonoBehaviour
 
     void loadPredefLeague(int givenLeagueId)
     {
-        PredefinedLeague currLeague = new PredefinedLeague();
         LeagueConstants leagueConst = gameObject.GetComponent<LeagueConstants>();
 
-        currLeague = leagueConst.leagues[givenLeagueId];
+        PredefinedLeague currLeague = leagueConst.leagues[givenLeagueId];
 
         NumberOfPlayers = currLeague.playersNumber;
         NumberOfRaces = currLeague.racesNumber;
@@ -262,10 +261,10 @@ public class LeagueData : MonoBehaviour
             else if (LeagueId == 6)
                 opoSetting = (int)Random.Range(3, 4.99f);
 
-            PlayerPrefs.SetInt("OpoCarinRaceCar" + standings[i].name.ToString(), opoSetting);
+            PlayerPrefs.SetInt("OpoCarinRaceCar" + standings[i].name, opoSetting);
 
             opoSetting = (int)Random.Range(1, 5.99f);
-            PlayerPrefs.SetInt("OpoSuitinRaceCar" + standings[i].name.ToString(), opoSetting);
+            PlayerPrefs.SetInt("OpoSuitinRaceCar" + standings[i].name, opoSetting);
 
 
             if (LeagueId == 0)
@@ -284,7 +283,7 @@ public class LeagueData : MonoBehaviour
             else if (LeagueId == 6)
                 opoSetting = (int)Random.Range(3, 4.99f);
 
-            PlayerPrefs.SetInt("OpoTorqueinRaceCar" + standings[i].name.ToString(), opoSetting);
+            PlayerPrefs.SetInt("OpoTorqueinRaceCar" + standings[i].name, opoSetting);
 
             if (LeagueId == 0)
                 opoSetting = (int)Random.Range(0, 1.99f);
@@ -302,7 +301,7 @@ public class LeagueData : MonoBehaviour
             else if (LeagueId == 6)
                 opoSetting = (int)Random.Range(2, 3.99f);
 
-            PlayerPrefs.SetInt("OpoBrakeinRaceCar" + standings[i].name.ToString(), opoSetting);
+            PlayerPrefs.SetInt("OpoBrakeinRaceCar" + standings[i].name, opoSetting);
 
             if (LeagueId == 0)
                 opoSetting = (int)Random.Range(0, 1.99f);
@@ -320,7 +319,7 @@ public class LeagueData : MonoBehaviour
             else if (LeagueId == 6)
                 opoSetting = (int)Random.Range(4, 4.99f);
 
-            PlayerPrefs.SetInt("OpoSuspinRaceCar" + standings[i].name.ToString(), opoSetting);
+            PlayerPrefs.SetInt("OpoSuspinRaceCar" + standings[i].name, opoSetting);
         }
     }
 
@@ -630,30 +629,30 @@ public class LeagueData : MonoBehaviour
 
         int opoSetting = arcadeData.levels[arcadeData.racingLevel].cars[0];
 
-        if (standings[0].name.ToString().CompareTo(humanPlayerName) == 0)
+        if (standings[0].name.CompareTo(humanPlayerName) == 0)
         {
             playerNoInc = 1;
         }
-        PlayerPrefs.SetInt("OpoCarinRaceCar" + standings[(0 + playerNoInc)].name.ToString(), opoSetting);
+        PlayerPrefs.SetInt("OpoCarinRaceCar" + standings[(0 + playerNoInc)].name, opoSetting);
 
 
         opoSetting = arcadeData.levels[arcadeData.racingLevel].cars[1];
 
-        if (standings[1].name.ToString().CompareTo(humanPlayerName) == 0)
+        if (standings[1].name.CompareTo(humanPlayerName) == 0)
         {
             playerNoInc = 1;
         }
-        PlayerPrefs.SetInt("OpoCarinRaceCar" + standings[(1 + playerNoInc)].name.ToString(), opoSetting);
+        PlayerPrefs.SetInt("OpoCarinRaceCar" + standings[(1 + playerNoInc)].name, opoSetting);
 
 
 
         opoSetting = arcadeData.levels[arcadeData.racingLevel].cars[2];
 
-        if (standings[2].name.ToString().CompareTo(humanPlayerName) == 0)
+        if (standings[2].name.CompareTo(humanPlayerName) == 0)
         {
             playerNoInc = 1;
         }
-        PlayerPrefs.SetInt("OpoCarinRaceCar" + standings[(2 + playerNoInc)].name.ToString(), opoSetting);
+        PlayerPrefs.SetInt("OpoCarinRaceCar" + standings[(2 + playerNoInc)].name, opoSetting);
 
         if (arcadeData.levels[arcadeData.racingLevel].id <   5 )
         {
@@ -700,16 +699,16 @@ public class LeagueData : MonoBehaviour
 
         for (int i = 0; i < NumberOfPlayers; i++)
         {
-            if (standings[i].name.ToString().CompareTo(humanPlayerName) == 0)
+            if (standings[i].name.CompareTo(humanPlayerName) == 0)
             {
                 playerNoInc = 1;
             }
             else
             {
-                PlayerPrefs.SetInt("OpoTorqueinRaceCar" + standings[i].name.ToString(), opoSetting);
-                PlayerPrefs.SetInt("OpoBrakeinRaceCar" + standings[i].name.ToString(), opoSetting);
-                PlayerPrefs.SetInt("OpoSuspinRaceCar" + standings[i].name.ToString(), opoSetting);
-                PlayerPrefs.SetInt("OpoWeightinRaceCar" + standings[i].name.ToString(), opoSetting);
+                PlayerPrefs.SetInt("OpoTorqueinRaceCar" + standings[i].name, opoSetting);
+                PlayerPrefs.SetInt("OpoBrakeinRaceCar" + standings[i].name, opoSetting);
+                PlayerPrefs.SetInt("OpoSuspinRaceCar" + standings[i].name, opoSetting);
+                PlayerPrefs.SetInt("OpoWeightinRaceCar" + standings[i].name, opoSetting);
             }
         }
 
@@ -870,24 +869,22 @@ public class LeagueData : MonoBehaviour
 
     void setOpoCarParts(int carId, int partsId)
     {
-        int parts = partsId;
-
         int currentCar = 0;
 
         for (int i = 0; i < NumberOfPlayers; i++)
         {
 
-            if (standings[i].name.ToString().CompareTo(humanPlayerName) == 0)
+            if (standings[i].name.CompareTo(humanPlayerName) == 0)
             {
                 continue;
             }
             
             if (currentCar == carId)
             {
-                PlayerPrefs.SetInt("OpoTorqueinRaceCar" + standings[i].name.ToString(), parts);
-                PlayerPrefs.SetInt("OpoBrakeinRaceCar" + standings[i].name.ToString(), parts);
-                PlayerPrefs.SetInt("OpoSuspinRaceCar" + standings[i].name.ToString(), parts);
-                PlayerPrefs.SetInt("OpoWeightinRaceCar" + standings[i].name.ToString(), parts);
+                PlayerPrefs.SetInt("OpoTorqueinRaceCar" + standings[i].name, partsId);
+                PlayerPrefs.SetInt("OpoBrakeinRaceCar" + standings[i].name, partsId);
+                PlayerPrefs.SetInt("OpoSuspinRaceCar" + standings[i].name, partsId);
+                PlayerPrefs.SetInt("OpoWeightinRaceCar" + standings[i].name, partsId);
             }
 
             currentCar++;

@@ -12,8 +12,6 @@ public class CarShadow : MonoBehaviour
 	
  	void Start ()
     {
-		GameObject managers = GameObject.Find("menu");
-		GeneralManager gm = managers.GetComponent<GeneralManager>();
 		instantiatedShadow = Instantiate(shadowPrefab, Vector3.up, Quaternion.identity) as GameObject;
 	}
 
